@@ -176,6 +176,7 @@ private Vector2    touchDeltaPosition;
 	{
 		texPause = Resources.Load("texPause", typeof(Texture)) as Texture;
 		texFire = Resources.Load("texFire", typeof(Texture)) as Texture;
+		texDifGun = Resources.Load("texDifGun", typeof(Texture)) as Texture;
 		targetPointer = Resources.Load("targetPointer", typeof(Texture)) as Texture;
 		texResume = Resources.Load("texResume", typeof(Texture)) as Texture;
 		texRestart = Resources.Load("texRestart", typeof(Texture)) as Texture;
@@ -249,6 +250,11 @@ private Vector2    touchDeltaPosition;
 								CameraJerk ();
 							}
 
+							if (SelWeapon == WEAPON_TT && DplayerGunBurst >0 &&!SPlayerProperties.GunTT.GetComponent<Animation>().isPlaying)
+							{	gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+								CameraJerk ();
+							}
+
 							if(SelWeapon == WEAPON_RL)
 							{
 								// While counterRL is zero or below, a touch only moves the timer
@@ -268,6 +274,12 @@ private Vector2    touchDeltaPosition;
 						}
 						else
 							istexFire=true;
+					}
+					// The weapon switch steps pistol, gun, launcher, then the pistol again.
+					if (GUI.Button(new Rect(SW - SH*0.237f, SH*0.45f, SH*0.2f, SH*0.2f), texDifGun))
+					{
+						SelWeapon = SelWeapon % 3 + 1;
+						changeWeapon();
 					}
 					// Pressed state: the button is drawn 5 px up and left and larger (0.236 of SH
 					// instead of 0.216), then the flag is reset for the next call.
@@ -306,6 +318,16 @@ private Vector2    touchDeltaPosition;
 			if(Time.time > timeReload && playerGunBurst <= 0 && countReload > 0)
             ReloadWeapon();
 		}
+		if(SelWeapon == WEAPON_TT)
+		{
+			SPlayerProperties.GunTT.GetComponent<Animation>().Play("TTFire");
+			AudioSource.PlayClipAtPoint(TTFireSound, transform.position);
+			DplayerGunBurst--;
+			checkHit();
+
+			if(DplayerGunBurst <= 0)
+				ReloadWeapon();
+		}
 		if(SelWeapon == WEAPON_RL)
 		{
 			if(rlGunBurst >0)
@@ -313,7 +335,7 @@ private Vector2    touchDeltaPosition;
 				GameObject rlFire = (GameObject)Instantiate(rlRocket, gunFireFlamePos.transform.position , gunFireFlamePos.transform.rotation);
 				AudioSource.PlayClipAtPoint(RLFireSound,  transform.position);
 				rlGunBurst--;
-				
+				checkHit();
 			}
 		}
 	}
@@ -334,7 +356,7 @@ private Vector2    touchDeltaPosition;
 		}
 		if(SelWeapon == WEAPON_TT && Time.time > timeReload)
 		{
-			PlayerPrefs.SetInt ("SelectedGun", 1);
+			PlayerPrefs.SetInt ("SelectedGun", 2);
 			PlayerPrefs.Save ();
 			SPlayerProperties.GunTT.SetActive(true);
 		}
@@ -467,7 +489,7 @@ private Vector2    touchDeltaPosition;
 					 	    													Destroy(edirtHit,1);
 					 	    													  rlRocket.gameObject.SetActive(false);               break;
 
-					 	    case "Building" :
+					 	    case "Building" :                   BuildingFire();
 					 														     break;
   
 				} //SWITCH ENDS
@@ -483,9 +505,9 @@ private Vector2    touchDeltaPosition;
 					enemyPower--;
 					
 					// Death happens only on the hit that brings enemyPower to exactly 0.
-					// enemyPower is a field of this component, not of the enemy hit.
+					// enemyPower is a field of this component, set back to 2 on each kill.
 					if(enemyPower == 0)
-					{	
+					{	enemyPower = 2;
 					    // Disabling the collider lets later rays pass through the dying enemy.
 					    hit.collider.enabled = false;
 					 	GetComponent<AudioSource>().PlayOneShot (enemyDie1, 2.0f);

@@ -28,10 +28,6 @@ public class PlayerProperties : MonoBehaviour {
 	
 	 public virtual void Update () 
 	{
-	// Test.player_health overwrites this every frame, so values written elsewhere, including the
-	// 1000 in Start, last only until this runs.
-	playerHealth = Test.player_health;
-
 		// In the editor, movement comes from FPSInputController; on devices it comes from
 		// Joystick.
 		if(Application.platform == RuntimePlatform.WindowsEditor)

@@ -155,6 +155,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
         {
             UnityEngine.Debug.Log(("Is Paused : " + ispaused));
             ispaused = true;
+            pauseTime = ((int)(UnityEngine.Time.timeSinceLevelLoad));
             UnityEngine.Debug.Log(("Is Paused now : " + ispaused));
             stopescene = true;
             RadarSystem.showmap = true;
@@ -165,6 +166,8 @@ public class gameGUI : UnityEngine.MonoBehaviour
     {
         showgui();
         Etimer = ((int)(timeDuration - startTime));
+        if (Etimer <= 0)
+            timeOver = true;
         if (show)
             showhud();
     }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RadarSystem : MonoBehaviour
+{
+	public static bool showmap;
+}
