@@ -26,7 +26,8 @@ static class Program
 		Debug.output = log;
 		Mission m = Mission.Load();
 		Mission.Frames(1);
-		Say($"Level 1 starts: {m.fire.playerGunBurst} rounds, health {PlayerProperties.playerHealth}, weapon shown: {Shown(m)}");
+		Say($"Level 1 starts: {m.fire.playerGunBurst} rounds, health {PlayerProperties.playerHealth:F0}, "
+			+ $"health bar {GUI.screen.First(e => e.what == "clockFG").rect.width:F0} px, weapon shown: {Shown(m)}");
 
 		Mission.Aim(m.things["Metal"]);
 		Mission.Shoot();
@@ -39,7 +40,8 @@ static class Program
 
 		Mission.Aim(m.things["wall1"]);
 		Mission.Seconds(1);
-		Say($"A second later the rifleman 20 units away has fired on the player: health {PlayerProperties.playerHealth:F0}");
+		Say($"A second later the rifleman 20 units away has fired on the player: health {PlayerProperties.playerHealth:F0}, "
+			+ $"health bar {GUI.screen.First(e => e.what == "clockFG").rect.width:F0} px");
 
 		Mission.Tap("pause");
 		Mission.Seconds(1);

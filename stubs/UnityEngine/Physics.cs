@@ -31,7 +31,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
 	}
 
@@ -87,7 +86,6 @@ namespace UnityEngine
 				maxDistance = t;
 				hit.point = origin + dir * t;
 				hit.normal = (hit.point - c.transform.position).normalized;
-				hit.distance = t;
 				hit.collider = c;
 			}
 			return hit.collider != null;
@@ -101,7 +99,7 @@ namespace UnityEngine
 			{
 				Vector3 move = body.velocity * Time.deltaTime;
 				Collider own = body.GetComponent<Collider>();
-				if (!body || move.sqrMagnitude == 0)
+				if (move.sqrMagnitude == 0)
 					continue;
 				if (own != null && Cast(body.transform.position, move, move.magnitude, own, out RaycastHit hit))
 				{
