@@ -130,8 +130,9 @@ public class JobTests
 	{
 		Mission.Frames(1);
 		PlayerProperties p = m.properties;
+		bool[] Shown() => new[] { p.GunTT.activeSelf, p.GunMachine.activeSelf, p.RL.activeSelf };
 		Mission.Tap("texDifGun");
-		Assert.Equal(new[] { false, false, true }, new[] { p.GunTT.activeSelf, p.GunMachine.activeSelf, p.RL.activeSelf });
+		Assert.Equal(new[] { false, false, true }, Shown());
 		Mission.Aim(m.tank);
 		Mission.Shoot();
 		Assert.Equal(1, gameGUI.currentTankscore);
@@ -148,9 +149,9 @@ public class JobTests
 		Assert.False(m.things["metalblast"]);
 
 		Mission.Tap("texDifGun");
-		Assert.Equal(new[] { true, false, false }, new[] { p.GunTT.activeSelf, p.GunMachine.activeSelf, p.RL.activeSelf });
+		Assert.Equal(new[] { true, false, false }, Shown());
 		Mission.Tap("texDifGun");
-		Assert.Equal(new[] { false, true, false }, new[] { p.GunTT.activeSelf, p.GunMachine.activeSelf, p.RL.activeSelf });
+		Assert.Equal(new[] { false, true, false }, Shown());
 		Input.keysDown.Add(KeyCode.Escape);
 		Mission.Frames(1);
 		Mission.Tap("restart-btn-off");
