@@ -20,6 +20,7 @@ public class JobTests
 	}
 
 	static bool Drawn(string what) => GUI.screen.Any(e => e.what == what);
+	static bool AnyHitEffect() => Host.objects.Any(o => new[] { "dirt(Clone)", "metal(Clone)", "concrete(Clone)", "wood(Clone)" }.Contains(o.name));
 	static float Facing(Transform t, Vector3 target) => Vector3.Dot(t.rotation * Vector3.forward, (target - t.position).normalized);
 
 	// The bullets seen over some seconds of play.
@@ -76,7 +77,7 @@ public class JobTests
 		Assert.False(m.things["Health"].activeSelf);
 		Mission.Aim(m.things["wall1"]);
 		Mission.Shoot();
-		Assert.DoesNotContain(Host.objects, o => new[] { "dirt(Clone)", "metal(Clone)", "concrete(Clone)", "wood(Clone)" }.Contains(o.name));
+		Assert.False(AnyHitEffect());
 	}
 
 	[Fact]
@@ -163,7 +164,7 @@ public class JobTests
 		Mission.Tap("texDifGun");
 		Mission.Aim(Mission.current.things["wall1"]);
 		Assert.True(Mission.Shoot());
-		Assert.DoesNotContain(Host.objects, o => new[] { "dirt(Clone)", "metal(Clone)", "concrete(Clone)" }.Contains(o.name));
+		Assert.False(AnyHitEffect());
 	}
 
 	[Fact]

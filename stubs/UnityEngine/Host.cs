@@ -87,8 +87,10 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Running() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+		// The components of a kind on the scene's active objects.
+		internal static List<T> Live<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+
+		static List<MonoBehaviour> Running() => Live<MonoBehaviour>().Where(b => b.enabled).ToList();
 
 		static void Send(List<MonoBehaviour> behaviours, string message)
 		{

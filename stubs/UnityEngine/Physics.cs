@@ -71,7 +71,7 @@ namespace UnityEngine
 			if (direction.sqrMagnitude == 0)
 				return false;
 			Vector3 dir = direction.normalized;
-			foreach (Collider c in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList())
+			foreach (Collider c in Host.Live<Collider>())
 			{
 				if (!c.enabled || (mover == null ? c.gameObject.layer == 2 : c.gameObject == mover.gameObject || ignored.Contains((mover, c))))
 					continue;
@@ -95,7 +95,7 @@ namespace UnityEngine
 		// way gets OnCollisionEnter with it, as the body does.
 		internal static void Step()
 		{
-			foreach (Rigidbody body in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody body in Host.Live<Rigidbody>())
 			{
 				Vector3 move = body.velocity * Time.deltaTime;
 				Collider own = body.GetComponent<Collider>();
