@@ -87,11 +87,11 @@ private Vector2    touchDeltaPosition;
 	 public AnimationClip hit2;
 
 	/// <summary>
-	/// Read once when the component is created; the rects built from these do not follow later
-	/// resolution or orientation changes.
+	/// Read once in Awake, as the screen may not be read while the component is constructed; the
+	/// rects built from these do not follow later resolution or orientation changes.
 	/// </summary>
-	float SW= Screen.width;
-	float SH= Screen.height;
+	float SW;
+	float SH;
 	public GUISkin guiSkin;
 	private Texture texPause;
 	private Texture texFire;
@@ -134,6 +134,8 @@ private Vector2    touchDeltaPosition;
 
 	public virtual void Awake()
 	{
+		SW= Screen.width;
+		SH= Screen.height;
 		// Hides the banner during play, and preloads the interstitial only if one is not already
 		// loaded.
 		MoodyGoogleAdmobScript.bannerView.Hide();
@@ -284,7 +286,7 @@ private Vector2    touchDeltaPosition;
 					// Pressed state: the button is drawn 5 px up and left and larger (0.236 of SH
 					// instead of 0.216), then the flag is reset for the next call.
 					if( !istexFire)
-					{istexFire=true;
+					{
 					GUI.DrawTexture(new Rect( SW - SH * 0.237f-5, SH * 0.700f-5, SH * 0.236f, SH * 0.236f), texFire);
 					}
 					else

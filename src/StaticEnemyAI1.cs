@@ -102,7 +102,7 @@ public class StaticEnemyAI1 : MonoBehaviour
             }
         }
         // Once either death clip plays, the body is frozen in place, the overlay is cleared and
-        // the flash loop stops, but Attack keeps running; only BulletFire checks ismoving.
+        // the flash loop stops; Attack and BulletFire check ismoving.
         if((model.GetComponent<Animation>().IsPlaying(dyingonBackAnim.name))|| (model.GetComponent<Animation>().IsPlaying(dyingOnBeltAnim.name)))
 		{
 			GetComponent<Rigidbody>().constraints=RigidbodyConstraints.FreezePositionX|RigidbodyConstraints.FreezePositionZ|RigidbodyConstraints.FreezePositionY;
@@ -165,6 +165,9 @@ public class StaticEnemyAI1 : MonoBehaviour
 	
 	public void Attack()
 	{
+		// A dead gunner does not attack, nor one out of range or while the scene is stopped.
+		if(!ismoving || Distanc>=30 || gameGUI.stopescene)
+			return;
 		print("attack");
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position),Time.deltaTime * 9);
 		model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);

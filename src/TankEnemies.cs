@@ -210,9 +210,8 @@ public void ForDrawingBloodTexture()
 				Quaternion q = Quaternion.LookRotation (player.transform.position - transform.position);
 				Transform instantiatedBullet = Instantiate(this.bullet, bulletPosition.position, q) as Transform;
 		     	 	
-				// Velocity is set in the tank's local space (sideways -4, forward 155), not along
-				// the aim rotation q.
-				instantiatedBullet.GetComponent<Rigidbody>().velocity = this.transform .TransformDirection (new Vector3 (-4, 0, bulletSpeed+150));
+				// Velocity is set along the aim rotation q (sideways -4, forward 155).
+				instantiatedBullet.GetComponent<Rigidbody>().velocity = instantiatedBullet.TransformDirection (new Vector3 (-4, 0, bulletSpeed+150));
 				
 		     	Physics.IgnoreCollision(instantiatedBullet.GetComponent<Collider>(), GetComponent<Collider>());
 				Destroy(instantiatedBullet.gameObject, 2.5f);

@@ -62,8 +62,6 @@ public class gameGUI : UnityEngine.MonoBehaviour
     public static bool menuPressed;
     public gameGUI()
     {
-        SW = UnityEngine.Screen.width;
-        SH = UnityEngine.Screen.height;
         Tanktargetscore = 1;
         targetscore = 5;
         show = true;
@@ -74,6 +72,8 @@ public class gameGUI : UnityEngine.MonoBehaviour
     }
     public virtual   void Awake()
     {
+        SW = UnityEngine.Screen.width;
+        SH = UnityEngine.Screen.height;
         startTime = UnityEngine.Time.time;
     }
     public virtual   void Start()
@@ -151,7 +151,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
         h = UnityEngine.Screen.height;
         timer = startTime;
         // Pause
-        if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && !levelcomplet && !kill)
+        if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && !levelcomplet && !kill && !timeOver)
         {
             UnityEngine.Debug.Log(("Is Paused : " + ispaused));
             ispaused = true;

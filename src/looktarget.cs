@@ -17,7 +17,7 @@ public class looktarget : MonoBehaviour {
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 		RaycastHit hit = new RaycastHit();
 
-		if (Physics.Raycast(ray,out hit))
+		if (Physics.Raycast(ray,out hit,MaxAimRange))
 		{
 			// Only these three tags lock on.
 			if(hit.collider.tag =="StaticEnemyGun" || hit.collider.tag =="StaticEnemyRifle" || hit.collider.tag =="SniperLyingEnemy")
@@ -32,6 +32,8 @@ public class looktarget : MonoBehaviour {
 			else
 				target = null;
 		}
+		else
+			target = null;
 		
 
 		if(target != null)

@@ -213,6 +213,9 @@ public class JobTests
 		Vector3 point = Camera.main.WorldToScreenPoint(m.things["StaticEnemyGun"].transform.FindChild("targeraim").position);
 		Assert.Equal(point.x, marker.x + marker.width / 2, 2);
 		Assert.Equal(Screen.height - point.y, marker.y + marker.height / 2, 2);
+		cam.LookAt(new Vector3(0, 50, 50));
+		Mission.Frames(1);
+		Assert.Equal((false, true), (Drawn("lockon"), Drawn("targetPointer")));
 	}
 
 	[Fact]
@@ -230,10 +233,22 @@ public class JobTests
 		Assert.True(Bullets(3) > 0);
 
 		Mission.Kill(rifle);
+		health = PlayerProperties.playerHealth;
 		Mission.Seconds(1.1f);
+		Assert.Equal(health, PlayerProperties.playerHealth);
 		Assert.Equal(0, Bullets(2));
 		Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ,
 			rifle.GetComponent<Rigidbody>().constraints);
+
+		// Aiming at a gunner starts no attack out of its range, nor in range while paused.
+		m.player.transform.position = new Vector3(0, 0, -40);
+		Mission.Aim(m.things["PatrolEnemy"]);
+		Mission.Frames(5);
+		Input.keysDown.Add(KeyCode.Escape);
+		m.player.transform.position = new Vector3(30, 0, 5);
+		Mission.Aim(m.things["PatrolEnemy"]);
+		Mission.Frames(5);
+		Assert.Equal(health, PlayerProperties.playerHealth);
 	}
 
 	[Fact]
@@ -355,7 +370,7 @@ public class JobTests
 	public void EnemyFireBelowOneHealthFailsTheMissionWithButtonsThreeSecondsLater()
 	{
 		Mission.Aim(m.things["StaticEnemyRifle"]);
-		for (int i = 0; i < 1000 && !Drawn("failed-frame"); i++)
+		for (int i = 0; i < 2000 && !Drawn("failed-frame"); i++)
 			Mission.Frames(1);
 		Assert.True(PlayerProperties.playerHealth < 1);
 		Assert.False(Drawn("restart-btn-off"));
@@ -377,6 +392,9 @@ public class JobTests
 			Assert.False(Drawn("failed-frame"));
 			Mission.Seconds(0.3f);
 			Assert.True(Drawn("failed-frame") && Drawn("restart-btn-off") && Drawn("main-menu-btn-off"));
+			Input.keysDown.Add(KeyCode.Escape);
+			Mission.Frames(1);
+			Assert.True(Drawn("failed-frame") && Drawn(button));
 			Mission.Tap(button);
 		}
 		Assert.Equal("menu", Application.loadedLevelName);
