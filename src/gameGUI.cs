@@ -84,14 +84,14 @@ public class gameGUI : UnityEngine.MonoBehaviour
         // Static fields keep their values across LoadLevel, so every shared flag and score from
         // the previous run is cleared here.
         menuPressed = false;
-        missioFailed = ((missionPassed = false));
+        missioFailed = missionPassed = false;
         // Pause and the end dialogs leave timeScale at 0, and a reloaded scene would otherwise
         // start frozen.
-        UnityEngine.Time.timeScale = (float)(1);
+        UnityEngine.Time.timeScale = 1;
         is_invoked = true;
         show_button = false;
         UnityEngine.Handheld.StopActivityIndicator();
-        UnityEngine.Time.timeScale = (float)(1);
+        UnityEngine.Time.timeScale = 1;
         timeOver = false;
         levelcomplet = false;
         stopescene = false;
@@ -101,40 +101,40 @@ public class gameGUI : UnityEngine.MonoBehaviour
         ispaused = false;
         currentscore = 0;
         currentTankscore = 0;
-        currentHealth = (float)(100);
+        currentHealth = 100;
         // HUD bar sizes are all fractions of the screen height, so the bar keeps its proportions
         // in any aspect ratio.
         btnHealthWidth = (int)(SH*.332f);
         btnHealthHeight = (int)(SH*.043f);
         btnHealthY = (int)(SH*.02f);
         btnHealthX = (int)(SH*.1f);
-        clockBG = ((UnityEngine.Texture)(UnityEngine.Resources.Load("clockBG")));
-        clockFG = ((UnityEngine.Texture)(UnityEngine.Resources.Load("clockFG")));
+        clockBG = (UnityEngine.Texture)UnityEngine.Resources.Load("clockBG");
+        clockFG = (UnityEngine.Texture)UnityEngine.Resources.Load("clockFG");
         labels.normal.textColor = UnityEngine.Color.white;
         // The font size follows the screen width in the same way as the 800x480 layout.
         labels.fontSize = GetWidth(20f);
-        labels.font = ((object)( UnityEngine.Resources.Load("28 Days Later_0") ) as UnityEngine.Font);
+        labels.font = UnityEngine.Resources.Load("28 Days Later_0") as UnityEngine.Font;
         labels.fontStyle = UnityEngine.FontStyle.Bold;
         GroupRect = new UnityEngine.Rect(0f,0f,GetWidth(800f),GetHeight(480f));
         pauseRect = new UnityEngine.Rect(GetWidth(3f),GetHeight(5f),GetWidth(30f),GetHeight(30f));
-        levelfailedtxture = ((object)( UnityEngine.Resources.Load("failed-frame") ) as UnityEngine.Texture2D);
-        TitleTexture = ((object)( UnityEngine.Resources.Load("level-cmplted-frame") ) as UnityEngine.Texture2D);
-        LevelPausedTexture = ((object)( UnityEngine.Resources.Load("pause-menu-frame") ) as UnityEngine.Texture2D);
-        RestartButtonStyle.normal.background = ((object)( UnityEngine.Resources.Load("restart-btn-off") ) as UnityEngine.Texture2D);
-        RestartButtonStyle.hover.background = ((object)( UnityEngine.Resources.Load("restart-btn-on") ) as UnityEngine.Texture2D);
-        RestartButtonStyle.active.background = ((object)( UnityEngine.Resources.Load("restart-btn-on") ) as UnityEngine.Texture2D);
-        LevelsButtonStyle.normal.background = ((object)( UnityEngine.Resources.Load("main-menu-btn-off") ) as UnityEngine.Texture2D);
-        LevelsButtonStyle.hover.background = ((object)( UnityEngine.Resources.Load("main-menu-btn-on") ) as UnityEngine.Texture2D);
-        LevelsButtonStyle.active.background = ((object)( UnityEngine.Resources.Load("main-menu-btn-on") ) as UnityEngine.Texture2D);
-        NextButtonStyle.normal.background = ((object)( UnityEngine.Resources.Load("next-btn-off") ) as UnityEngine.Texture2D);
-        NextButtonStyle.hover.background = ((object)( UnityEngine.Resources.Load("next-btn-on") ) as UnityEngine.Texture2D);
-        NextButtonStyle.active.background = ((object)( UnityEngine.Resources.Load("next-btn-on") ) as UnityEngine.Texture2D);
-        ResumeButtonStyle.normal.background = ((object)( UnityEngine.Resources.Load("resume-btn-off") ) as UnityEngine.Texture2D);
-        ResumeButtonStyle.hover.background = ((object)( UnityEngine.Resources.Load("resume-btn-on") ) as UnityEngine.Texture2D);
-        ResumeButtonStyle.active.background = ((object)( UnityEngine.Resources.Load("resume-btn-on") ) as UnityEngine.Texture2D);
-        PausedButtonStyle.normal.background = ((object)( UnityEngine.Resources.Load("pause") ) as UnityEngine.Texture2D);
-        PausedButtonStyle.hover.background = ((object)( UnityEngine.Resources.Load("pause") ) as UnityEngine.Texture2D);
-        PausedButtonStyle.active.background = ((object)( UnityEngine.Resources.Load("pause") ) as UnityEngine.Texture2D);
+        levelfailedtxture = UnityEngine.Resources.Load("failed-frame") as UnityEngine.Texture2D;
+        TitleTexture = UnityEngine.Resources.Load("level-cmplted-frame") as UnityEngine.Texture2D;
+        LevelPausedTexture = UnityEngine.Resources.Load("pause-menu-frame") as UnityEngine.Texture2D;
+        RestartButtonStyle.normal.background = UnityEngine.Resources.Load("restart-btn-off") as UnityEngine.Texture2D;
+        RestartButtonStyle.hover.background = UnityEngine.Resources.Load("restart-btn-on") as UnityEngine.Texture2D;
+        RestartButtonStyle.active.background = UnityEngine.Resources.Load("restart-btn-on") as UnityEngine.Texture2D;
+        LevelsButtonStyle.normal.background = UnityEngine.Resources.Load("main-menu-btn-off") as UnityEngine.Texture2D;
+        LevelsButtonStyle.hover.background = UnityEngine.Resources.Load("main-menu-btn-on") as UnityEngine.Texture2D;
+        LevelsButtonStyle.active.background = UnityEngine.Resources.Load("main-menu-btn-on") as UnityEngine.Texture2D;
+        NextButtonStyle.normal.background = UnityEngine.Resources.Load("next-btn-off") as UnityEngine.Texture2D;
+        NextButtonStyle.hover.background = UnityEngine.Resources.Load("next-btn-on") as UnityEngine.Texture2D;
+        NextButtonStyle.active.background = UnityEngine.Resources.Load("next-btn-on") as UnityEngine.Texture2D;
+        ResumeButtonStyle.normal.background = UnityEngine.Resources.Load("resume-btn-off") as UnityEngine.Texture2D;
+        ResumeButtonStyle.hover.background = UnityEngine.Resources.Load("resume-btn-on") as UnityEngine.Texture2D;
+        ResumeButtonStyle.active.background = UnityEngine.Resources.Load("resume-btn-on") as UnityEngine.Texture2D;
+        PausedButtonStyle.normal.background = UnityEngine.Resources.Load("pause") as UnityEngine.Texture2D;
+        PausedButtonStyle.hover.background = UnityEngine.Resources.Load("pause") as UnityEngine.Texture2D;
+        PausedButtonStyle.active.background = UnityEngine.Resources.Load("pause") as UnityEngine.Texture2D;
     }
     public virtual   void Update()
     {
@@ -155,17 +155,17 @@ public class gameGUI : UnityEngine.MonoBehaviour
         {
             UnityEngine.Debug.Log(("Is Paused : " + ispaused));
             ispaused = true;
-            pauseTime = ((int)(UnityEngine.Time.timeSinceLevelLoad));
+            pauseTime = (int)UnityEngine.Time.timeSinceLevelLoad;
             UnityEngine.Debug.Log(("Is Paused now : " + ispaused));
             stopescene = true;
             RadarSystem.showmap = true;
-            UnityEngine.Time.timeScale = (float)(0);
+            UnityEngine.Time.timeScale = 0;
         }
     }
     public virtual   void OnGUI()
     {
         showgui();
-        Etimer = ((int)(timeDuration - startTime));
+        Etimer = (int)(timeDuration - startTime);
         if (Etimer <= 0)
             timeOver = true;
         if (show)
@@ -173,15 +173,15 @@ public class gameGUI : UnityEngine.MonoBehaviour
     }
     public virtual   void showhud()
     {
-        if (UnityEngine.GUI.Button(pauseRect,(string.Empty),PausedButtonStyle))
+        if (UnityEngine.GUI.Button(pauseRect,string.Empty,PausedButtonStyle))
         {
-            UnityEngine.Time.timeScale = (float)(0);
+            UnityEngine.Time.timeScale = 0;
             ispaused = true;
             gameObject.GetComponent<UnityEngine.AudioSource>().PlayOneShot(onbuttonclick);
             timer = startTime;
             // This records the pause moment in level seconds, so that Resume can extend the
             // mission time by the length of the pause.
-            pauseTime = ((int)(UnityEngine.Time.timeSinceLevelLoad));
+            pauseTime = (int)UnityEngine.Time.timeSinceLevelLoad;
             stopescene = true;
             RadarSystem.showmap = true;
         }
@@ -189,9 +189,9 @@ public class gameGUI : UnityEngine.MonoBehaviour
         // The label shows only the kill count. Both the kill and tank targets must be met before
         // levelcomplet is set, 4 s later through Invoke.
         if (currentscore < targetscore||currentTankscore < Tanktargetscore)
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0.01f*w,0.1f*h,200f,40f),(string)(((("    " + currentscore) + "/") + targetscore)),labels);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0.01f*w,0.1f*h,200f,40f),"    " + currentscore + "/" + targetscore,labels);
         else if (currentscore >= targetscore&&currentTankscore >= Tanktargetscore)
-            Invoke("completlevel",(float)(4));
+            Invoke("completlevel",4);
     }
     public virtual   void completlevel()
     {
@@ -246,7 +246,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
     {
         show_button = true;
         // The dialog buttons appear and the game freezes at the same moment.
-        UnityEngine.Time.timeScale = (float)(0);
+        UnityEngine.Time.timeScale = 0;
     }
     public virtual   void ShowDialog(Dialogs dialog)
     {
@@ -254,25 +254,25 @@ public class gameGUI : UnityEngine.MonoBehaviour
         {
             UnityEngine.GUI.BeginGroup(GroupRect);
             //Title
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),((UnityEngine.Texture)TitleTexture));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),TitleTexture);
             missionPassed = true;
             //Buttons 
             if (is_invoked)
             {
                 is_invoked = false;
-                Invoke("showbutton",(float)(3));
+                Invoke("showbutton",3);
             }
             if (show_button)
             {
                 //Main Menu
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(200f),GetWidth(178f),GetHeight(64f)),(string.Empty),LevelsButtonStyle))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(200f),GetWidth(178f),GetHeight(64f)),string.Empty,LevelsButtonStyle))
                     UnityEngine.Application.LoadLevel("menu");
                 //Retry
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(420f),GetHeight(200f),GetWidth(174f),GetHeight(64f)),(string.Empty),RestartButtonStyle))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(420f),GetHeight(200f),GetWidth(174f),GetHeight(64f)),string.Empty,RestartButtonStyle))
                 {
                     // showbutton froze time before these buttons appeared, so timeScale is
                     // restored before reloading.
-                    UnityEngine.Time.timeScale = (float)(1);
+                    UnityEngine.Time.timeScale = 1;
                     show = true;
                     levelcomplet = false;
                     stopescene = false;
@@ -280,7 +280,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
 					UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
                 }
                 //Next
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(222f),GetHeight(320f),GetWidth(368f),GetHeight(65f)),(string.Empty),NextButtonStyle))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(222f),GetHeight(320f),GetWidth(368f),GetHeight(65f)),string.Empty,NextButtonStyle))
                     if (UnityEngine.Application.loadedLevel < 6)
                         UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel + 1);
                     else
@@ -292,16 +292,16 @@ public class gameGUI : UnityEngine.MonoBehaviour
         if (dialog == Dialogs.Crashed)
         {
             UnityEngine.GUI.BeginGroup(GroupRect);
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),((UnityEngine.Texture)levelfailedtxture));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),levelfailedtxture);
             missioFailed = true;
             if (is_invoked)
             {
                 is_invoked = false;
-                Invoke("showbutton",(float)(3));
+                Invoke("showbutton",3);
             }
             if (show_button)
             {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(353f),GetHeight(350f),GetWidth(170f),GetHeight(65f)),(string.Empty),RestartButtonStyle))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(353f),GetHeight(350f),GetWidth(170f),GetHeight(65f)),string.Empty,RestartButtonStyle))
                 {
                     show = true;
                     kill = false;
@@ -309,7 +309,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
                     RadarSystem.showmap = false;
                     UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
                 }
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(290f),GetHeight(250f),GetWidth(170),GetHeight(65)),(string.Empty),LevelsButtonStyle))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(290f),GetHeight(250f),GetWidth(170),GetHeight(65)),string.Empty,LevelsButtonStyle))
                     UnityEngine.Application.LoadLevel("menu");
             }
             UnityEngine.GUI.EndGroup();
@@ -317,11 +317,11 @@ public class gameGUI : UnityEngine.MonoBehaviour
         else if (dialog == Dialogs.TimeOver)
         {
             UnityEngine.GUI.BeginGroup(GroupRect);
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),((UnityEngine.Texture)levelfailedtxture));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),levelfailedtxture);
             missioFailed = true;
             // The time-over dialog shows its buttons at once, without the 3 s delay used by the
             // other end dialogs.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(280f),GetWidth(120f),GetHeight(65f)),(string.Empty),RestartButtonStyle))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(280f),GetWidth(120f),GetHeight(65f)),string.Empty,RestartButtonStyle))
             {
                 show = true;
                 timeOver = false;
@@ -329,17 +329,17 @@ public class gameGUI : UnityEngine.MonoBehaviour
                 RadarSystem.showmap = false;
                 UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(470f),GetHeight(280f),GetWidth(120),GetHeight(65)),(string.Empty),LevelsButtonStyle))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(470f),GetHeight(280f),GetWidth(120),GetHeight(65)),string.Empty,LevelsButtonStyle))
                 UnityEngine.Application.LoadLevel("menu");
             UnityEngine.GUI.EndGroup();
         }
         else if (dialog == Dialogs.Paused)
         {
             UnityEngine.GUI.BeginGroup(GroupRect);
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),((UnityEngine.Texture)LevelPausedTexture));
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(200f),GetWidth(178f),GetHeight(64f)),(string.Empty),ResumeButtonStyle))
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(GetWidth(80f),GetHeight(70f),GetWidth(650f),GetHeight(400f)),LevelPausedTexture);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(220f),GetHeight(200f),GetWidth(178f),GetHeight(64f)),string.Empty,ResumeButtonStyle))
             {
-                UnityEngine.Time.timeScale = (float)(1);
+                UnityEngine.Time.timeScale = 1;
                 stopescene = false;
                 RadarSystem.showmap = false;
                 ispaused = false;
@@ -347,16 +347,16 @@ public class gameGUI : UnityEngine.MonoBehaviour
                 gameObject.GetComponent<UnityEngine.AudioSource>().Play();
                 // This adds the whole seconds spent paused to the time limit. For example, paused
                 // at 40 and resumed at 55 adds 15.
-                timeDuration += ((int)(UnityEngine.Time.timeSinceLevelLoad - pauseTime));
+                timeDuration += (int)(UnityEngine.Time.timeSinceLevelLoad - pauseTime);
             }
             //Restart 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(420f),GetHeight(200f),GetWidth(174f),GetHeight(64f)),(string.Empty),RestartButtonStyle))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(420f),GetHeight(200f),GetWidth(174f),GetHeight(64f)),string.Empty,RestartButtonStyle))
             {
                 UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
                 stopescene = false;
             }
             //MainMenu
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(222f),GetHeight(320f),GetWidth(368f),GetHeight(65f)),(string.Empty),LevelsButtonStyle))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(GetWidth(222f),GetHeight(320f),GetWidth(368f),GetHeight(65f)),string.Empty,LevelsButtonStyle))
             {
                 // menuPressed is left set for the menu scene, and Start clears it again on the
                 // next level.
@@ -396,15 +396,15 @@ public class gameGUI : UnityEngine.MonoBehaviour
         // Layout is authored for an 800x480 screen and scaled to the real one. For example, at
         // 1600x960, GetHeight(30) gives 60 and GetWidth(800) gives the full 1600.
         float percent = value*100f/480f;
-        return ((int)(UnityEngine.Screen.height*percent/100f));
+        return (int)(UnityEngine.Screen.height*percent/100f);
     }
     public virtual   int GetWidth(float value)
     {
         float percent = value*100f/800f;
-        return ((int)(UnityEngine.Screen.width*percent/100f));
+        return (int)(UnityEngine.Screen.width*percent/100f);
     }
     public virtual   System.Collections.IEnumerator Delays()
     {
-        yield return new UnityEngine.WaitForSeconds((float)(5));
+        yield return new UnityEngine.WaitForSeconds(5);
     }
 }
