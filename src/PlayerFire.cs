@@ -234,10 +234,10 @@ private Vector2    touchDeltaPosition;
 					{
 						if (rectFire.Contains(Input.GetTouch(i).position)&& Input.touchCount>0)
 						{
-							GameObject tet = (GameObject)Instantiate (gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation);
+							GameObject flame = (GameObject)Instantiate (gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation);
 							// The delay is far below one frame, so the flame shows for about one
 							// frame.
-							Destroy (tet, 0.000007f);
+							Destroy (flame, 0.000007f);
 							
 							istexFire=false;
 							

@@ -121,29 +121,29 @@ public class StaticEnemyAI1 : MonoBehaviour
 	public void checkhit()
     {
         
-        Ray rr=Camera.main.ViewportPointToRay(new Vector3(0.5f,0.5f,0));
-        RaycastHit hh= new RaycastHit();
-        if(Physics.Raycast(rr,out hh))
+        Ray ray=Camera.main.ViewportPointToRay(new Vector3(0.5f,0.5f,0));
+        RaycastHit hit= new RaycastHit();
+        if(Physics.Raycast(ray,out hit))
         {
-         	string str=hh.collider.tag;
+         	string hitTag=hit.collider.tag;
 
-            if(str=="StaticEnemyRifle")
+            if(hitTag=="StaticEnemyRifle")
             {
                 Attack();
             }
-            else if(str=="StaticEnemyGun")
+            else if(hitTag=="StaticEnemyGun")
             {
                 Attack();
             }
-            else if(str=="PatrolEnemy")
+            else if(hitTag=="PatrolEnemy")
             {
                 Attack();
             }
-            else if(str=="SniperLyingEnemy")
+            else if(hitTag=="SniperLyingEnemy")
             {
                 Attack();
             }
-            else if(str=="SniperEnemy")
+            else if(hitTag=="SniperEnemy")
             {
                 Attack();
             }
@@ -223,9 +223,9 @@ public void ForDrawingBloodTexture()
 	
 	public void Spark()
 	{
-		GameObject ss=(GameObject)Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
+		GameObject spark=(GameObject)Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
 		// A lifetime this short removes the flash after about one frame.
-		Destroy(ss,0.000007f);
+		Destroy(spark,0.000007f);
 		// Re-arms itself every 25 seconds until CancelInvoke("Spark") is called, and Attack adds a
 		// new chain each time.
 		Invoke("Spark",25);

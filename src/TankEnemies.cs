@@ -160,8 +160,8 @@ public void ForDrawingBloodTexture()
 	{
 		if(!ISblast)
 		{
-			GameObject ss=(GameObject)Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
-			Destroy(ss,0.000007f);
+			GameObject spark=(GameObject)Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
+			Destroy(spark,0.000007f);
 			Invoke("Spark",25);
 		}
 	}
