@@ -334,7 +334,7 @@ private Vector2    touchDeltaPosition;
 		{
 			if(rlGunBurst >0)
 			{
-				GameObject rlFire = (GameObject)Instantiate(rlRocket, gunFireFlamePos.transform.position , gunFireFlamePos.transform.rotation);
+				Instantiate(rlRocket, gunFireFlamePos.transform.position , gunFireFlamePos.transform.rotation);
 				AudioSource.PlayClipAtPoint(RLFireSound,  transform.position);
 				rlGunBurst--;
 				checkHit();
@@ -407,9 +407,7 @@ private Vector2    touchDeltaPosition;
 				print( hit.collider.name);
 			}
 		// Tags not listed here get no effect. PatrolEnemy shares the rifle enemy handler.
-		string myValue = hit.collider.tag;
-        			
-        			switch (myValue)
+        			switch (hit.collider.tag)
          			{
 				 		case "StaticEnemyRifle" :          HitStaticEnemyRifle();            break;
 				 		case "StaticEnemyGun" :          HitStaticEnemyGun();            break;             
@@ -458,8 +456,7 @@ private Vector2    touchDeltaPosition;
 		if(SelWeapon == WEAPON_RL)
 		{
 				Debug.DrawLine (this.transform.position, hit.point, Color.red);
-			string myValue1 = hit.collider.tag;
-			switch (myValue1)
+			switch (hit.collider.tag)
 				{
 					 		case "wall1" :                     return;
 					 		case "wall2" :                   return;
@@ -526,8 +523,8 @@ private Vector2    touchDeltaPosition;
 	
 	public virtual void BuildingFire()
 	{
-	    GameObject eBuildingSmoke = (GameObject)Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
-		GameObject eBuildingHit = (GameObject)Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
+	    Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
+		Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
 		
 		}
 	
