@@ -75,18 +75,18 @@ public class PlayerProperties : MonoBehaviour {
 		// missing key reads as 0, falls to the gun and stores 1.
 		if(PlayerPrefs.GetInt ("SelectedGun") == 2)
 		{
-			SPlayerRotation.SelWeapon=1;
+			SPlayerRotation.SelWeapon=SPlayerRotation.WEAPON_TT;
 			GunTT.SetActive(true);
 		}
 		else if(PlayerPrefs.GetInt ("SelectedGun") == 1)
 		{
-			SPlayerRotation.SelWeapon=2;
+			SPlayerRotation.SelWeapon=SPlayerRotation.WEAPON_GUN;
 			GunMachine.SetActive(true);
 			GunTT.SetActive(false);
 		}
 		else
 		{
-			SPlayerRotation.SelWeapon=2;
+			SPlayerRotation.SelWeapon=SPlayerRotation.WEAPON_GUN;
 			PlayerPrefs.SetInt ("SelectedGun", 1);
 			PlayerPrefs.Save ();
 		}
