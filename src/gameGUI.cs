@@ -146,17 +146,17 @@ public class gameGUI : UnityEngine.MonoBehaviour
             if (MoodyGoogleAdmobScript.interstitialGP.IsLoaded())
                 MoodyGoogleAdmobScript.interstitialGP.Show();
         }
-        UnityEngine.Debug.Log(("Time Now: " + UnityEngine.Time.timeScale));
+        UnityEngine.Debug.Log("Time Now: " + UnityEngine.Time.timeScale);
         w = UnityEngine.Screen.width;
         h = UnityEngine.Screen.height;
         timer = startTime;
         // Pause
         if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && !levelcomplet && !kill && !timeOver)
         {
-            UnityEngine.Debug.Log(("Is Paused : " + ispaused));
+            UnityEngine.Debug.Log("Is Paused : " + ispaused);
             ispaused = true;
             pauseTime = (int)UnityEngine.Time.timeSinceLevelLoad;
-            UnityEngine.Debug.Log(("Is Paused now : " + ispaused));
+            UnityEngine.Debug.Log("Is Paused now : " + ispaused);
             stopescene = true;
             RadarSystem.showmap = true;
             UnityEngine.Time.timeScale = 0;
@@ -218,7 +218,7 @@ public class gameGUI : UnityEngine.MonoBehaviour
             // This unlocks the next scene index by writing the key "LockedLevel" plus that index,
             // with the index as its value. It is rewritten on every GUI pass while the success
             // dialog is up.
-            UnityEngine.PlayerPrefs.SetInt(("LockedLevel" + (UnityEngine.Application.loadedLevel + 1)),(UnityEngine.Application.loadedLevel + 1));
+            UnityEngine.PlayerPrefs.SetInt("LockedLevel" + (UnityEngine.Application.loadedLevel + 1),UnityEngine.Application.loadedLevel + 1);
             show = false;
             ShowDialog(Dialogs.Success);
             gameObject.GetComponent<UnityEngine.AudioSource>().Stop();
